@@ -469,8 +469,10 @@ namespace DorlaTo.Common.Controls
         /// </summary>
         public void StartAnimate()
         {
-            // Closes at once. The Animate fade is not started here.
-            Close();
+            // Animate lowers the opacity on each tick and closes the form once it reaches zero.
+            m_clock = new System.Windows.Forms.Timer { Interval = 20 };
+            m_clock.Tick += Animate;
+            m_clock.Start();
         }
 
         /// <summary>

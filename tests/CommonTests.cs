@@ -1,0 +1,129 @@
+using System;
+using System.ComponentModel.Design;
+using System.Diagnostics;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using DorlaTo.Common.Controls;
+using DorlaTo.Common.Controls.CustomButton;
+using DorlaTo.Common.Res;
+using Xunit;
+
+namespace Tests
+{
+    public class CommonTests
+    {
+        /// <summary>Raises a control's protected event method, as the message loop would.</summary>
+        internal static void Raise(Control control, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+        }
+
+        internal static void Pump()
+        {
+            for (int i = 0; i < 20; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        private static void AssertLayout(FrmBaseMinMax form)
+        {
+            int right = form.Width - 12;
+            Assert.Equal(new Point(right - 23, 1), form.Controls["pbxClose"].Location);
+            Assert.Equal(new Point(right - 46, 1), form.Controls["pbxRestore"].Location);
+            Assert.Equal(new Point(right - 69, 1), form.Controls["pbxMin"].Location);
+            Assert.Equal(new Rectangle(1, 35, form.Width - 2, form.Height - 50), form.ContentWindow.Bounds);
+        }
+
+        [Fact]
+        public void FrameLaysOutTitleBarAndContentAndSwapsButtonImages()
+        {
+            using (FrmBaseMinMax form = new FrmBaseMinMax())
+            {
+                form.Show();
+                Pump();
+                AssertLayout(form);
+                form.Size = new Size(640, 480);
+                Pump();
+                AssertLayout(form);
+
+                form.Refresh();
+                Pump();
+                Assert.False(form.Region.IsVisible(0, 0));
+                Assert.False(form.Region.IsVisible(form.Width - 1, form.Height - 1));
+                Assert.True(form.Region.IsVisible(5, 5));
+
+                Control close = form.Controls["pbxClose"];
+                Assert.Same(ImageResource.teach_jhzt_maxMinClose_close_up, ((PictureBox)close).Image);
+                Raise(close, "OnMouseEnter", EventArgs.Empty);
+                Assert.Same(ImageResource.teach_jhzt_maxMinClose_close_over, ((PictureBox)close).Image);
+                Raise(close, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Assert.Same(ImageResource.teach_jhzt_maxMinClose_close_down, ((PictureBox)close).Image);
+                Raise(close, "OnMouseLeave", EventArgs.Empty);
+                Assert.Same(ImageResource.teach_jhzt_maxMinClose_close_up, ((PictureBox)close).Image);
+
+                // Not maximised, the restore button shows the maximise images.
+                PictureBox restore = (PictureBox)form.Controls["pbxRestore"];
+                Raise(restore, "OnMouseEnter", EventArgs.Empty);
+                Assert.Same(ImageResource.teach_jhzt_maxMinClose_max_over, restore.Image);
+                Raise(restore, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Assert.Same(ImageResource.teach_jhzt_maxMinClose_max_down, restore.Image);
+            }
+        }
+
+        [Fact]
+        public void StartAnimateFadesThenCloses()
+        {
+            FrmBaseMinMax form = new FrmBaseMinMax();
+            form.Show();
+            Pump();
+            form.StartAnimate();
+            Assert.False(form.IsDisposed);
+
+            double lowest = 1;
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!form.IsDisposed && watch.ElapsedMilliseconds < 10000)
+            {
+                lowest = Math.Min(lowest, form.Opacity);
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(5);
+            }
+            Assert.True(form.IsDisposed);
+            Assert.InRange(lowest, 0, 0.5);
+        }
+
+        [Fact]
+        public void DesignerOutlinesOnlyAnImageButtonWithoutImage()
+        {
+            using (DesignSurface surface = new DesignSurface(typeof(UserControl)))
+            {
+                IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+                ImageButton button = (ImageButton)host.CreateComponent(typeof(ImageButton));
+                ImageButtonDesigner designer = Assert.IsType<ImageButtonDesigner>(host.GetDesigner(button));
+
+                Assert.Equal(Color.Gray.ToArgb(), Adornments(designer).GetPixel(0, 0).ToArgb());
+                Assert.Equal(Color.Gray.ToArgb(), Adornments(designer).GetPixel(29, 29).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), Adornments(designer).GetPixel(15, 15).ToArgb());
+
+                button.NormalImage = ImageResource.teach_jhzt_perspective_up;
+                Assert.Equal(Color.White.ToArgb(), Adornments(designer).GetPixel(0, 0).ToArgb());
+            }
+        }
+
+        /// <summary>What the designer paints over a white 30x30 control.</summary>
+        private static Bitmap Adornments(ImageButtonDesigner designer)
+        {
+            Bitmap bmp = new Bitmap(30, 30);
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                typeof(System.Windows.Forms.Design.ControlDesigner)
+                    .GetMethod("OnPaintAdornments", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(designer, new object[] { new PaintEventArgs(g, new Rectangle(0, 0, 30, 30)) });
+            }
+            return bmp;
+        }
+    }
+}
