@@ -95,6 +95,36 @@ namespace Tests
         }
 
         [Fact]
+        public void ImageButtonDrawsHoverWhileOverAndPushedWhilePressedOrSelected()
+        {
+            using (ImageButton button = new ImageButton { Size = new Size(30, 30), BackColor = Color.Transparent })
+            {
+                button.NormalImage = ImageResource.teach_jhzt_perspective_up;
+                button.HoverImage = ImageResource.teach_jhzt_maxMinClose_close_over;
+                button.PushedImage = ImageResource.teach_jhzt_perspective_selected;
+                Func<Color> drawn = () =>
+                {
+                    using (Bitmap bmp = new Bitmap(30, 30))
+                    {
+                        button.DrawToBitmap(bmp, new Rectangle(0, 0, 30, 30));
+                        return bmp.GetPixel(15, 15);
+                    }
+                };
+
+                Assert.Equal(ImageResource.teach_jhzt_perspective_up.GetPixel(0, 0), drawn());
+                Raise(button, "OnMouseEnter", EventArgs.Empty);
+                Assert.Equal(ImageResource.teach_jhzt_maxMinClose_close_over.GetPixel(0, 0), drawn());
+                Raise(button, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Assert.Equal(ImageResource.teach_jhzt_perspective_selected.GetPixel(0, 0), drawn());
+                Raise(button, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Raise(button, "OnMouseLeave", EventArgs.Empty);
+                Assert.Equal(ImageResource.teach_jhzt_perspective_up.GetPixel(0, 0), drawn());
+                button.IsSelected = true;
+                Assert.Equal(ImageResource.teach_jhzt_perspective_selected.GetPixel(0, 0), drawn());
+            }
+        }
+
+        [Fact]
         public void DesignerOutlinesOnlyAnImageButtonWithoutImage()
         {
             using (DesignSurface surface = new DesignSurface(typeof(UserControl)))
