@@ -8,7 +8,7 @@ namespace Simulate3DPlayer.view
     /// </summary>
     public class MainForm : Form
     {
-        protected readonly AxUnityWebPlayer unityPlayer = new AxUnityWebPlayer();
+        private readonly AxUnityWebPlayer unityPlayer = new AxUnityWebPlayer();
 
         public MainForm(string filePath, string token)
         {
