@@ -119,24 +119,20 @@ void Jhzt_destroy(intptr_t hwnd)
     free(v);
 }
 
-static void change(intptr_t hwnd, int page, int perspective)
+static void change(View *v, int page, int perspective)
 {
-    View *v = find(hwnd);
-    if (!v)
-        return;
     if (page >= 1 && page <= v->pages)
         v->page = page;
-    if (perspective >= 0)
-        v->perspective = perspective;
+    v->perspective = perspective;
     begin();
     draw(v);
     end();
 }
 
-void Jhzt_previousPage(intptr_t hwnd) { View *v = find(hwnd); if (v) change(hwnd, v->page - 1, -1); }
-void Jhzt_nextPage(intptr_t hwnd) { View *v = find(hwnd); if (v) change(hwnd, v->page + 1, -1); }
-void Jhzt_perspective(intptr_t hwnd) { change(hwnd, 0, 1); }
-void Jhzt_orthographicViews(intptr_t hwnd) { change(hwnd, 0, 0); }
+void Jhzt_previousPage(intptr_t hwnd) { View *v = find(hwnd); if (v) change(v, v->page - 1, v->perspective); }
+void Jhzt_nextPage(intptr_t hwnd) { View *v = find(hwnd); if (v) change(v, v->page + 1, v->perspective); }
+void Jhzt_perspective(intptr_t hwnd) { View *v = find(hwnd); if (v) change(v, v->page, 1); }
+void Jhzt_orthographicViews(intptr_t hwnd) { View *v = find(hwnd); if (v) change(v, v->page, 0); }
 
 int Jhzt_hasPreviousPage(intptr_t hwnd) { View *v = find(hwnd); return v && v->page > 1; }
 int Jhzt_hasNextPage(intptr_t hwnd) { View *v = find(hwnd); return v && v->page < v->pages; }
