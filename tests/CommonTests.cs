@@ -133,12 +133,18 @@ namespace Tests
                 ImageButton button = (ImageButton)host.CreateComponent(typeof(ImageButton));
                 ImageButtonDesigner designer = Assert.IsType<ImageButtonDesigner>(host.GetDesigner(button));
 
-                Assert.Equal(Color.Gray.ToArgb(), Adornments(designer).GetPixel(0, 0).ToArgb());
-                Assert.Equal(Color.Gray.ToArgb(), Adornments(designer).GetPixel(29, 29).ToArgb());
-                Assert.Equal(Color.White.ToArgb(), Adornments(designer).GetPixel(15, 15).ToArgb());
+                using (Bitmap outlined = Adornments(designer))
+                {
+                    Assert.Equal(Color.Gray.ToArgb(), outlined.GetPixel(0, 0).ToArgb());
+                    Assert.Equal(Color.Gray.ToArgb(), outlined.GetPixel(29, 29).ToArgb());
+                    Assert.Equal(Color.White.ToArgb(), outlined.GetPixel(15, 15).ToArgb());
+                }
 
                 button.NormalImage = ImageResource.teach_jhzt_perspective_up;
-                Assert.Equal(Color.White.ToArgb(), Adornments(designer).GetPixel(0, 0).ToArgb());
+                using (Bitmap plain = Adornments(designer))
+                {
+                    Assert.Equal(Color.White.ToArgb(), plain.GetPixel(0, 0).ToArgb());
+                }
             }
         }
 
