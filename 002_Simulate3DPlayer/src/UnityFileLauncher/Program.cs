@@ -100,6 +100,7 @@ namespace UnityFileLauncher
             else
             {
                 object value = key.GetValue(StringTable.StringEntries.Get(266));
+                key.Close();
                 Console.WriteLine(String.Format(StringTable.StringEntries.Get(298), value));
                 // A value that exists but is empty, or whose ToString is empty, also counts as
                 // missing.
@@ -135,6 +136,7 @@ namespace UnityFileLauncher
                 // plain byte '1' (49) XOR 55 gives 6, and XOR with the same key byte restores it,
                 // because 6 XOR 55 = 49.
                 data[index] = (byte)(data[index] ^ keyBytes[keyIndex]);
+                keyIndex++;
             }
             // The token starts with the three key characters in clear text. A reader takes the
             // first three characters as the key before the separated byte list.
