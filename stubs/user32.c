@@ -16,6 +16,8 @@ int ReleaseCapture(void) { return 1; }
 
 intptr_t SendMessage(intptr_t hwnd, int msg, int wparam, int lparam) { return 1; }
 
+int DestroyIcon(intptr_t hicon) { return 1; }
+
 int PostMessage(intptr_t hwnd, unsigned msg, intptr_t wparam, intptr_t lparam)
 {
     fprintf(stderr, "PostMessage: hwnd 0x%lx msg %u wparam 0x%lx lparam 0x%lx\n",

@@ -45,12 +45,20 @@ namespace Tests
                 form.Show();
                 Pump();
                 AssertLayout(form);
+                int resized = 0, sizeChanged = 0;
+                form.Resize += (sender, e) => resized++;
+                form.SizeChanged += (sender, e) => sizeChanged++;
                 form.Size = new Size(640, 480);
                 Pump();
                 AssertLayout(form);
+                Assert.True(resized > 0 && sizeChanged > 0);
 
+                // Each paint replaces the region and frees the one before.
+                Region painted = form.Region;
                 form.Refresh();
                 Pump();
+                Assert.NotSame(painted, form.Region);
+                Assert.Throws<ArgumentException>(() => painted.IsVisible(5, 5));
                 Assert.False(form.Region.IsVisible(0, 0));
                 Assert.False(form.Region.IsVisible(form.Width - 1, form.Height - 1));
                 Assert.True(form.Region.IsVisible(5, 5));
@@ -131,6 +139,7 @@ namespace Tests
             {
                 IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
                 ImageButton button = (ImageButton)host.CreateComponent(typeof(ImageButton));
+                button.Size = new Size(30, 30);
                 ImageButtonDesigner designer = Assert.IsType<ImageButtonDesigner>(host.GetDesigner(button));
 
                 using (Bitmap outlined = Adornments(designer))

@@ -56,6 +56,8 @@ namespace DorlaTo.Common.Controls
 
         void FrmBaseMinMax_Disposed(object sender, EventArgs e)
         {
+            // Frees the icon handle that InitialImag took off the logo bitmap.
+            WinApi.DestroyIcon(Icon.Handle);
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -72,8 +74,11 @@ namespace DorlaTo.Common.Controls
 
                 GraphicsPath formGp = CreatePath(Width, Height);
                 // The window region is rebuilt on every paint, so the rounded outline follows any
-                // resize without extra code.
+                // resize without extra code. The path and the region it replaces are freed.
+                Region oldRegion = Region;
                 Region = new Region(formGp);
+                formGp.Dispose();
+                if (oldRegion != null) oldRegion.Dispose();
 
                 // The band starts at -1 and is 2 pixels wider than the form so no edge column is
                 // left unpainted. Its 35-pixel height matches the top of panelMain set in
@@ -93,7 +98,7 @@ namespace DorlaTo.Common.Controls
                     e.Graphics.FillRectangle(backBrush, backBottom);
                 }
 
-                using (Pen pen = new Pen(new SolidBrush(Color.FromArgb(173, 173, 173)), 1))
+                using (Pen pen = new Pen(Color.FromArgb(173, 173, 173), 1))
                 {
                     // The side borders run from just under the title band down to the bottom
                     // strip, at columns 0 and Width - 1.
@@ -101,7 +106,7 @@ namespace DorlaTo.Common.Controls
                     e.Graphics.DrawLine(pen, Width - 1, 33, Width - 1, Height - 15);
                 }
 
-                Font font = new Font("宋体", 16, FontStyle.Bold, GraphicsUnit.Pixel);
+                using (Font font = new Font("宋体", 16, FontStyle.Bold, GraphicsUnit.Pixel))
                 using (Brush textbrush = new SolidBrush(Color.FromArgb(255, 255, 255)))
                 {
                     e.Graphics.DrawString(Text, font, textbrush, new PointF(20, 7));
@@ -233,7 +238,7 @@ namespace DorlaTo.Common.Controls
             SetImag(pbxMin, ImageResource.teach_jhzt_maxMinClose_min_up);
             pspliter.Image = ImageResource.massageBigDlg_line;
             // The icon is built from a handle taken off the logo bitmap each time this method
-            // runs.
+            // runs; the handle is destroyed when the form is disposed.
             Icon = (Icon)System.Drawing.Icon.FromHandle(ImageResource.core_setup_logo.GetHicon());
         }
 
@@ -297,12 +302,9 @@ namespace DorlaTo.Common.Controls
 
         #region 调整位置
 
-        /// <summary>
-        /// base.OnSizeChanged is not called, so SizeChanged subscribers on this form are not
-        /// raised.
-        /// </summary>
         protected override void OnSizeChanged(EventArgs e)
         {
+            base.OnSizeChanged(e);
             AdjustPos();
         }
 

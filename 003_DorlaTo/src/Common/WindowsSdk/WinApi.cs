@@ -25,5 +25,8 @@ namespace DorlaTo.Common.WindowsSdk
 
         [DllImport("user32")]
         public static extern bool GetWindowRect(IntPtr hWnd, out RECT rect);
+
+        [DllImport("user32")]
+        public static extern bool DestroyIcon(IntPtr hIcon);
     }
 }

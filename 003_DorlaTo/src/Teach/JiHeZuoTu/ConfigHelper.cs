@@ -42,10 +42,9 @@ namespace DorlaTo.Teach.JiHeZuoTu
                             {
                                 string key   = xmlReader.GetAttribute("key");
                                 string value = xmlReader.GetAttribute("value");
-                                // Entries without a key are skipped. A repeated key throws from
-                                // Add, and the catch ends loading, keeping only the keys read
-                                // before it.
-                                if (!string.IsNullOrEmpty(key)) _appSettings.Add(key, value);
+                                // Entries without a key are skipped. A repeated key, or a
+                                // second Load, keeps the value read last.
+                                if (!string.IsNullOrEmpty(key)) _appSettings[key] = value;
                             }
                         }
                     }

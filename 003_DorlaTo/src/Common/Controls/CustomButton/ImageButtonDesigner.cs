@@ -20,7 +20,7 @@ namespace DorlaTo.Common.Controls.CustomButton
             {
                 if (iBut.NormalImage == null)
                 {
-                    Rectangle rect = pe.ClipRectangle;
+                    Rectangle rect = iBut.ClientRectangle;
                     // Shrunk by one pixel because DrawRectangle draws the right and bottom edges
                     // one pixel past the width and height.
                     rect.Width -= 1;
