@@ -106,10 +106,10 @@ namespace DorlaTo.Teach.JiHeZuoTu
                 // Normal mode captures the native editor window; any other mode captures the
                 // hosting ContentWindow.
                 if(Config.ThumbnailMode == Config.THUNMBNAIL_MODE_NORMAL)
-                    Orwellophile.TakeScreenshotOfWindow(thumbnailName, hwndJhzt);
+                    ScreenshotHelper.TakeScreenshotOfWindow(thumbnailName, hwndJhzt);
                 else
                 {
-                    Orwellophile.TakeScreenshotOfWindow(thumbnailName, this.ContentWindow.Handle);
+                    ScreenshotHelper.TakeScreenshotOfWindow(thumbnailName, this.ContentWindow.Handle);
                 }
                 
                 // 通知主窗口

@@ -7,7 +7,7 @@ using DorlaTo.Common.WindowsSdk;
 
 namespace DorlaTo.Common.CharHelper
 {
-    public static class Orwellophile
+    public static class ScreenshotHelper
     {
         /// <summary>
         /// Saves a PNG of the window as it is on screen: its window rectangle, copied from the
