@@ -168,10 +168,9 @@ namespace DorlaTo.Common.Controls
             points.Add(new Point(1, height - 5));
             points.Add(new Point(0, height - 5));
 
-            Point[] polygonPoints = points.ToArray();
             GraphicsPath formGp = new GraphicsPath();
 
-            formGp.AddPolygon(polygonPoints);
+            formGp.AddPolygon(points.ToArray());
             return formGp;
         }
 
@@ -215,8 +214,7 @@ namespace DorlaTo.Common.Controls
 
         private Size MeasureText(Graphics g, string str, Font f)
         {
-            Size sz = TextRenderer.MeasureText(g, str, f, new Size(0, 0), TextFormatFlags.NoPadding);
-            return sz;
+            return TextRenderer.MeasureText(g, str, f, new Size(0, 0), TextFormatFlags.NoPadding);
         }
 
         #endregion
@@ -239,7 +237,7 @@ namespace DorlaTo.Common.Controls
             pspliter.Image = ImageResource.massageBigDlg_line;
             // The icon is built from a handle taken off the logo bitmap each time this method
             // runs; the handle is destroyed when the form is disposed.
-            Icon = (Icon)System.Drawing.Icon.FromHandle(ImageResource.core_setup_logo.GetHicon());
+            Icon = System.Drawing.Icon.FromHandle(ImageResource.core_setup_logo.GetHicon());
         }
 
         private void pbxClose_MouseDown(object sender, MouseEventArgs e)
