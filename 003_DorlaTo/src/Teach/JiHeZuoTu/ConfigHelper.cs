@@ -83,11 +83,10 @@ namespace DorlaTo.Teach.JiHeZuoTu
         {
             // A missing key keeps the default. A value that is not an int throws, and the default
             // is returned.
-            int ret = TryCatch(
+            return TryCatch(
                   v => { if (_appSettings.ContainsKey(name)) v = Convert.ToInt32(_appSettings[name]); return v; }
                 , defalutValue
                 , $"配置项-[{name}]默认值不是int类型");
-            return ret;
         }
 
         /// <summary>
@@ -97,11 +96,10 @@ namespace DorlaTo.Teach.JiHeZuoTu
         /// <returns>返回最终获取的数据</returns>
         public static IntPtr GetIntPtrValue(string name)
         {
-            IntPtr ret = TryCatch(
+            return TryCatch(
                   v => { if (_appSettings.ContainsKey(name)) v = new IntPtr(Convert.ToInt32(_appSettings[name])); return v; }
                 , IntPtr.Zero
                 , $"配置项-[{name}]默认值不是int类型");
-            return ret;
         }
 
         /// <summary>
@@ -112,11 +110,10 @@ namespace DorlaTo.Teach.JiHeZuoTu
         /// <returns>返回最终获取的数据</returns>
         public static string GetStringValue(string name, string defalutValue = "")
         {
-            string ret = TryCatch(
+            return TryCatch(
                   v => { if (_appSettings.ContainsKey(name)) v = _appSettings[name]; return v; }
                 , defalutValue
                 , $"配置项-[{name}]默认值不是string类型");
-            return ret;
         }
 
         /// <summary>
@@ -127,11 +124,10 @@ namespace DorlaTo.Teach.JiHeZuoTu
         /// <returns>返回最终获取的数据</returns>
         public static bool GetBooleanValue(string name, bool defalutValue = false)
         {
-            bool ret = TryCatch(
+            return TryCatch(
                   v => { if (_appSettings.ContainsKey(name)) v = Convert.ToBoolean(_appSettings[name]); return v; }
                 , defalutValue
                 , $"配置项-[{name}]默认值不是bool类型");
-            return ret;
         }
 
         /// <summary>
