@@ -56,7 +56,7 @@ namespace DorlaTo.Teach.JiHeZuoTu
                                             ConstDefine.JHZT_MODE_EDIT);
         }
 
-        private nint hwndJhzt = 0; // JhztWrpper所创建的窗口句柄
+        private IntPtr hwndJhzt = IntPtr.Zero; // JhztWrpper所创建的窗口句柄
 
         private void pbxClose_Click(object sender, EventArgs e)
         {

@@ -10,7 +10,7 @@ namespace DorlaTo.Teach.JiHeZuoTu
     /// </summary>
     public class FormPreview : Form
     {
-        private nint hwndJhzt = 0; // JhztWrpper所创建的窗口句柄
+        private IntPtr hwndJhzt = IntPtr.Zero; // JhztWrpper所创建的窗口句柄
 
         public FormPreview()
         {

@@ -39,7 +39,7 @@ namespace DorlaTo.Teach.JiHeZuoTu
         /// Set by the host through HwndJhzt and passed to every JhztWrpper call here, so it should
         /// be set before any button is used.
         /// </summary>
-        nint hwndJhzt; // JhztWrpper所创建的窗口句柄
+        IntPtr hwndJhzt; // JhztWrpper所创建的窗口句柄
 
         public IntPtr HwndJhzt
         {

@@ -18,7 +18,7 @@ namespace DorlaTo.Teach.JiHeZuoTu
         [STAThread]
         static void Main(string[] args)
         {
-            // Default only; ResolveArgument2 sets Mode to 0 whenever an argument is given.
+            // Default only; ResolveFileArgument sets Mode to edit whenever an argument is given.
             Config.Mode = ConstDefine.JHZT_MODE_EDIT;
 
             //log4日志配置
@@ -28,7 +28,7 @@ namespace DorlaTo.Teach.JiHeZuoTu
             Config.ReadConfig();
 
             // Runs after ReadConfig so arguments override values read from the config file.
-            ResolveArgument2(args);
+            ResolveFileArgument(args);
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
@@ -115,14 +115,14 @@ namespace DorlaTo.Teach.JiHeZuoTu
         /// Only the first argument is used, as the file path; its last backslash-separated part
         /// becomes the title, so "C:\a\b.jzt" gives "b.jzt".
         /// </summary>
-        private static void ResolveArgument2(string[] args)
+        private static void ResolveFileArgument(string[] args)
         {
             if (args != null && args.Length > 0)
             {
                 Config.FileName = args[0];
                 var tempNames = args[0].Split('\\');
                 Config.Title = tempNames[tempNames.Length - 1];
-                Config.Mode = 0;
+                Config.Mode = ConstDefine.JHZT_MODE_EDIT;
                 // An empty thumbnail name makes FormEdit fall back to the timestamped path under
                 // the startup folder.
                 Config.ThumbnailName = "";
